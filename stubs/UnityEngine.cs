@@ -93,12 +93,13 @@ namespace UnityEngine
         // Plays from the clip's current time; the others stop and rewind.
         public void Play(string animation)
         {
-            foreach (var state in states.Values)
+            var played = states[animation];
+            foreach (var state in states.Values.Where(s => s.playing && s != played))
             {
-                if (state.playing) state.time = 0;
                 state.playing = false;
+                state.time = 0;
             }
-            states[animation].playing = true;
+            played.playing = true;
         }
 
         // Plays once: past its end (or its start, backwards) a clip stops and rewinds.
