@@ -22,12 +22,12 @@ public class lfxzControl : MonoBehaviour {
             fahaiFlashControl.TurnOn();
             if (Input.GetMouseButtonDown(0))
             {
-                Vector3 dd1 = Camera.main.WorldToScreenPoint(baise.transform.position);
+                Vector3 screenPos1 = Camera.main.WorldToScreenPoint(baise.transform.position);
                 // Screen distance in pixels; a tap 60 px right and 50 px up gives about 78, inside
                 // the 80 radius.
-                float dis1 = Mathf.Sqrt(Mathf.Pow(Input.mousePosition.x - dd1.x, 2) + Mathf.Pow(Input.mousePosition.y - dd1.y, 2));
-                Vector3 dd2 = Camera.main.WorldToScreenPoint(fahai.transform.position);
-                float dis2 = Mathf.Sqrt(Mathf.Pow(Input.mousePosition.x - dd2.x, 2) + Mathf.Pow(Input.mousePosition.y - dd2.y, 2));
+                float dis1 = Mathf.Sqrt(Mathf.Pow(Input.mousePosition.x - screenPos1.x, 2) + Mathf.Pow(Input.mousePosition.y - screenPos1.y, 2));
+                Vector3 screenPos2 = Camera.main.WorldToScreenPoint(fahai.transform.position);
+                float dis2 = Mathf.Sqrt(Mathf.Pow(Input.mousePosition.x - screenPos2.x, 2) + Mathf.Pow(Input.mousePosition.y - screenPos2.y, 2));
                 if (dis1 < 80 || dis2 < 80)
                 {
                     first = false;

@@ -25,9 +25,9 @@ public class llwyControl : MonoBehaviour {
             }
             if (Input.GetMouseButtonDown(0))
             {
-                Vector3 dd = Camera.main.WorldToScreenPoint(yinfu.transform.position);
+                Vector3 screenPos = Camera.main.WorldToScreenPoint(yinfu.transform.position);
                 // Screen distance in pixels; taps must land within 80 px of the note.
-                float dis = Mathf.Sqrt(Mathf.Pow(Input.mousePosition.x - dd.x, 2) + Mathf.Pow(Input.mousePosition.y - dd.y, 2));
+                float dis = Mathf.Sqrt(Mathf.Pow(Input.mousePosition.x - screenPos.x, 2) + Mathf.Pow(Input.mousePosition.y - screenPos.y, 2));
                 if (dis < 80)
                 {
                     first = false;

@@ -26,8 +26,8 @@ public class npwzControl : MonoBehaviour {
             }
             if (Input.GetMouseButtonDown(0))
             {
-                Vector3 dd = Camera.main.WorldToScreenPoint(dashi.transform.position);
-                float dis = Mathf.Sqrt(Mathf.Pow(Input.mousePosition.x - dd.x, 2) + Mathf.Pow(Input.mousePosition.y - dd.y, 2));
+                Vector3 screenPos = Camera.main.WorldToScreenPoint(dashi.transform.position);
+                float dis = Mathf.Sqrt(Mathf.Pow(Input.mousePosition.x - screenPos.x, 2) + Mathf.Pow(Input.mousePosition.y - screenPos.y, 2));
                 if (aniIdx + 1 < controlAni.GetClipCount() && dis < 80)
                 {
                     dashiFlashControl.TurnOff();

@@ -18,8 +18,8 @@ public class phqyControl : MonoBehaviour {
             moonFlashControl.TurnOn();
             if (Input.GetMouseButtonDown(0))
             {
-                Vector3 dd = Camera.main.WorldToScreenPoint(moon.transform.position);
-                float dis = Mathf.Sqrt(Mathf.Pow(Input.mousePosition.x - dd.x, 2) + Mathf.Pow(Input.mousePosition.y - dd.y, 2));
+                Vector3 screenPos = Camera.main.WorldToScreenPoint(moon.transform.position);
+                float dis = Mathf.Sqrt(Mathf.Pow(Input.mousePosition.x - screenPos.x, 2) + Mathf.Pow(Input.mousePosition.y - screenPos.y, 2));
                 // Taps must land within 80 screen pixels of the moon.
                 if (dis < 80)
                 {
