@@ -31,9 +31,8 @@ public class npwzControl : MonoBehaviour {
                 if (aniIdx + 1 < controlAni.GetClipCount() && dis < 80)
                 {
                     dashiFlashControl.TurnOff();
-                    string baseStr = "Take 001";
                     // aniIdx 2 gives "Take 0012".
-                    string playStr = baseStr + aniIdx.ToString();
+                    string playStr = "Take 001" + aniIdx.ToString();
                     controlAni.Play(playStr);
                     preAniStr = playStr;
                     aniIdx++;
