@@ -21,7 +21,7 @@ public class Scene
     public const float FrameTime = 0.1f;
     public static readonly string[] Clips = { "Take 001", "Take 0010", "Take 0011", "Take 0012" };
     public readonly MonoBehaviour script;
-    int shown;
+    int placed;
 
     public Scene(string scriptName)
     {
@@ -53,7 +53,7 @@ public class Scene
         if (type == typeof(GameObject))
         {
             var go = new GameObject(name);
-            go.transform.position = new Vector3(100 + 200 * shown++, 100, 0);
+            go.transform.position = new Vector3(100 + 200 * placed++, 100, 0);
             return go;
         }
         if (type == typeof(Animation))
