@@ -4,7 +4,7 @@ using Xunit;
 
 // Each test builds its script's scene with the start's own wiring and runs typed commands through it.
 // The scenes share the stand-in's one frame loop, so the tests stay in one class, run one at a time.
-public class JobTests
+public class ScriptTests
 {
     Scene scene;
 
